@@ -35,7 +35,7 @@ public class Bancodedados : MonoBehaviour {
         }
 
         PlayerPrefs.GetString("Hs");
-        // texto is never assigned here, so this line needs it set before Start runs.
+        texto = GetComponent<Text>();
         PlayerPrefs.SetString("Hs", texto.text);
 
    
