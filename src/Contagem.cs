@@ -14,8 +14,7 @@ public class Contagem : MonoBehaviour
 
     IEnumerator numerar()
     {
-        // The loop also stops after it goes below 0, so the counter ends at -1, not 0.
-        while (contador <= Mannager.managiar.relogio && contador >= 0)
+        while (contador <= Mannager.managiar.relogio && contador > 0)
         {
             yield return new WaitForSeconds(1);
             contador--;

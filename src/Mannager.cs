@@ -53,9 +53,7 @@ public class Mannager : MonoBehaviour
             tags = new List<string>();
             for (int i = 0; i < qtditens; i++)
             {
-                // The upper bound excludes the last entry of objetos, so that prefab is never
-                // chosen.
-                itensobjetivo.Add(objetos[Random.Range(0, objetos.Count - 1)]);
+                itensobjetivo.Add(objetos[Random.Range(0, objetos.Count)]);
                 // The tags record the target order that objetos.confirmar compares against.
                 tags.Add(itensobjetivo[i].tag);
 

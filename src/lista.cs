@@ -31,8 +31,7 @@ public class lista : MonoBehaviour
 
         for (int i = 0; i < 4; i++)
         {
-            // Random.Range(0,4) returns only 0 to 3, so objeto4 and objeto5 never appear.
-            GameObject obj = Instantiate(oferendas[Random.Range(0,4)]);
+            GameObject obj = Instantiate(oferendas[Random.Range(0, oferendas.Count)]);
             randomizar.Add(obj);
             // x steps down by 2 from 0.5, giving 0.5, -1.5, -3.5 and -5.5.
             obj.transform.localPosition = new Vector3( (0.5f - i * 2), 0f);
