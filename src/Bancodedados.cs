@@ -42,8 +42,9 @@ public class Bancodedados : MonoBehaviour {
     }
 
     /// <summary>
-    /// Writes the score only into the first slot it beats and shifts nothing down. Example: table
-    /// 50,40,30 and score 45 gives 50,45,30.
+    /// Puts the score into the first slot it beats and moves each lower score down one slot, the
+    /// fifth falling off. Example: table 50,40,30 and score 45 gives 50,45,40,30. Then the run's
+    /// score starts again at 0.
     /// </summary>
     void Encerrar()
     {
@@ -52,25 +53,33 @@ public class Bancodedados : MonoBehaviour {
         var novo = loop.pontos;
         if (PlayerPrefs.GetInt("1") < novo)
         {
+            var antigo = PlayerPrefs.GetInt("1");
             PlayerPrefs.SetInt("1", novo);
+            novo = antigo;
         }
 
-        else if(PlayerPrefs.GetInt("2") < novo)
+        if(PlayerPrefs.GetInt("2") < novo)
         {
+            var antigo = PlayerPrefs.GetInt("2");
             PlayerPrefs.SetInt("2", novo);
+            novo = antigo;
         }
 
-        else if(PlayerPrefs.GetInt("3") < novo)
+        if(PlayerPrefs.GetInt("3") < novo)
         {
+            var antigo = PlayerPrefs.GetInt("3");
             PlayerPrefs.SetInt("3", novo);
+            novo = antigo;
         }
 
-        else if(PlayerPrefs.GetInt("4") < novo)
+        if(PlayerPrefs.GetInt("4") < novo)
         {
+            var antigo = PlayerPrefs.GetInt("4");
             PlayerPrefs.SetInt("4", novo);
+            novo = antigo;
         }
 
-        else if (PlayerPrefs.GetInt("5") < novo)
+        if (PlayerPrefs.GetInt("5") < novo)
         {
             PlayerPrefs.SetInt("5", novo);
         }
