@@ -86,6 +86,7 @@ public class Bancodedados : MonoBehaviour {
 
         // Saves to disk before the scene change so the HighScore scene reads the new values.
         PlayerPrefs.Save();
+        loop.pontos = 0;
         Application.LoadLevel("HighScore");
     }
     

@@ -87,11 +87,11 @@ public class objetos : MonoBehaviour
             
 
         }
+        Destroy(GameObject.Find("vazio"));
         if (n == Mannager.managiar.qtditens)
         {
             // On success the score goes up by 10 and the next round's scene loads. Otherwise the
             // flag tells Bancodedados to end the run.
-            Destroy(GameObject.Find("vazio"));
             loop.pontos += 10;
             
             Application.LoadLevel("ingredientes");
