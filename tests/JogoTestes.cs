@@ -71,7 +71,7 @@ public class JogoTestes
         Abrir("menu");
         Assert.Equal(30, PlayerPrefs.GetInt("3"));
         banco = Object.FindObjectOfType<Bancodedados>();
-        Jogar("botao ingredientes", "esperar 3", "esperar 1");
+        Jogar("botao ingredientes", "esperar 4");
         Assert.Equal("jogoprinc", Cena);
         Assert.Same(banco, Object.FindObjectOfType<Bancodedados>());
     }
