@@ -274,7 +274,7 @@ namespace UnityEngine.SceneManagement
             g.destruido = true;
             g.componentes.ForEach(c => c.destruido = true);
             objetos.Remove(g);
-            g.transform.filhos.ToList().ForEach(f => Remover(f.gameObject));
+            foreach (var filho in g.transform.filhos) Remover(filho.gameObject);
         }
     }
 }
