@@ -20,12 +20,12 @@ public class Botoes : MonoBehaviour
 
     #region buttons
     /// <summary>
-    /// jogoprinc is the scene name and must be listed in the build settings.
+    /// cena is the scene name and must be listed in the build settings.
     /// </summary>
-    public void OnClick(string jogoprinc)
+    public void OnClick(string cena)
   {
         
-        Application.LoadLevel(jogoprinc);
+        Application.LoadLevel(cena);
         
     
   }
