@@ -11,7 +11,7 @@ public class objetos : MonoBehaviour
 
     public List<GameObject> preencher;
     public GameObject a;
-    GameObject oferendas;
+    GameObject espaco;
     BoxCollider2D colisao;
 
     public List<string> tags;
@@ -29,28 +29,28 @@ public class objetos : MonoBehaviour
         {
 
            
-            oferendas = Instantiate(a);
+            espaco = Instantiate(a);
             // A second copy is created at each slot, but only the first copy goes into preencher
             // and is checked or filled.
             GameObject covers = Instantiate(a);
-            preencher.Add(oferendas);
+            preencher.Add(espaco);
             if (Mannager.managiar.qtditens == 2)
             {
-                oferendas.transform.position = new Vector3(-1.3f+ 2.6f * i, -2f);
+                espaco.transform.position = new Vector3(-1.3f+ 2.6f * i, -2f);
                 covers.transform.position = new Vector3(-1.3f + 2.6f * i, -2f);
             }
             if(Mannager.managiar.qtditens == 3)
             {
-                oferendas.transform.position = new Vector3(-2f + 2f*i, -2f);
+                espaco.transform.position = new Vector3(-2f + 2f*i, -2f);
                 covers.transform.position = new Vector3(-2f + 2f * i, -2f);
             }
             if(Mannager.managiar.qtditens == 4)
             {
-                oferendas.transform.position = new Vector3(-3f + 2f * i, -2f);
+                espaco.transform.position = new Vector3(-3f + 2f * i, -2f);
                 covers.transform.position = new Vector3(-3f + 2f * i, -2f);
             }
             
-            oferendas.transform.rotation = Quaternion.identity;
+            espaco.transform.rotation = Quaternion.identity;
             covers.transform.rotation = Quaternion.identity;
 
         }
