@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Each job of the game played through the start's scenes and commands. The engine's state is
+// Each part of the game played through the start's scenes and commands. The engine's state is
 // static, so the tests stay in this one class and run one at a time.
 public class JogoTestes
 {
